@@ -34,7 +34,7 @@ namespace MyNamespace
 		public static string author;
 		public static string address;
 
-		public static System.Windows.Forms.RichTextBox InputBox;		// For standard new data in dialog box
+		public static System.Windows.Forms.RichTextBox inS;		// For standard new data in dialog box
 		public static System.Windows.Forms.RichTextBox outS;	// For standard output in dialog box
 		public static System.Windows.Forms.RichTextBox runTextIn;	// For standard new data in run box
 		public static System.Windows.Forms.RichTextBox runTextOut;	// For standard output in run box
@@ -213,6 +213,27 @@ namespace MyNamespace
 			// Overloads without a box or file argument target the data box outS with nullF as the
 			// file.
 			Write(outS, nullF, message);
+		}
+
+		/// <summary>
+		/// Every writer ends here: st goes into the box outB unless it is nullB and into the file
+		/// outF unless it is nullF. While logging is on, what goes to a box goes into outL too,
+		/// once, even when outF is outL.
+		/// </summary>
+		public static void Write(System.Windows.Forms.RichTextBox outB, System.IO.StreamWriter outF, string st)
+		{
+			if(outB != null)
+			{
+				outB.AppendText(st);
+				if(logg && outF != outL)
+				{
+					outL.Write(st);
+				}
+			}
+			if(outF != null)
+			{
+				outF.Write(st);
+			}
 		}
 
 		public static void WriteLn(System.Windows.Forms.RichTextBox outB, System.IO.StreamWriter outF, string st)
@@ -725,6 +746,24 @@ namespace MyNamespace
 		} // End of Global::OpenRead(StreamReader)
 
 		/// <summary>
+		/// Opens fName for reading in dir, or in the current directory when dir is empty. False
+		/// when it cannot be opened.
+		/// </summary>
+		public static bool OpenReadFile(ref StreamReader inF, string fName, string dir)
+		{
+			try
+			{
+				inF = new StreamReader(String.IsNullOrEmpty(dir) ? fName : Path.Combine(dir, fName));
+				return true;
+			}
+			catch(Exception)
+			{
+				return false;
+			}
+
+		} // End of Global::OpenReadFile(StreamReader, string, string)
+
+		/// <summary>
 		/// Forces a garbage collection and sets muErr on every call. The "who: message" line is
 		/// written only for a non-empty message while muErrRep is on.
 		/// </summary>
@@ -1004,6 +1043,39 @@ namespace MyNamespace
 		       }
 		    }
 		    return(true);
+		}
+
+		/// <summary>
+		/// Creates or empties fName. The writer opened is left in outL, which the callers write to;
+		/// outF comes by value and is not changed. False when it cannot be opened.
+		/// </summary>
+		public static bool OpenWrite(System.IO.StreamWriter outF, string fName)
+		{
+			return OpenLog(fName, false);
+		}
+
+		/// <summary>
+		/// Opens fName for appending, creating it when missing, and leaves the writer in outL as
+		/// OpenWrite does. False when it cannot be opened.
+		/// </summary>
+		public static bool OpenAppend(System.IO.StreamWriter outF, string fName)
+		{
+			return OpenLog(fName, true);
+		}
+
+		private static bool OpenLog(string fName, bool append)
+		{
+			try
+			{
+				outL = new StreamWriter(fName, append);
+				// Each line reaches the file as it reaches the screen.
+				outL.AutoFlush = true;
+				return true;
+			}
+			catch(Exception)
+			{
+				return false;
+			}
 		}
 
 		public static System.Windows.Forms.DialogResult MakeReady()

@@ -21,8 +21,9 @@ namespace MyNamespace
 //METHOD: Help
 //METHOD: Prn
 //METHOD: PLn
+//METHOD: ReadHelp
 //HANDLERS are exitToolStripMenuItem_Click, HelpForm_Resize, buttonFind_Click, buttonFindUp_Click, richTextOut_KeyDown.
-//OTHER CODE is FindMyText, FindMyTextUp, Play.
+//OTHER CODE is SelectFound, FindMyText, FindMyTextUp, Play.
 
 public partial class HelpForm : Form
 {
@@ -216,6 +217,18 @@ public partial class HelpForm : Form
     this.Height = RunForm.helpHeight;
   }
 
+  private void ReadHelp( )
+  {
+    StreamReader inF = null;
+    string st;
+    if( !Global.OpenRead( ref inF, HelpFile, Global.homeDir ) ) return;
+    while( ( st = inF.ReadLine() ) != null )
+    {
+      this.PLn( st );
+    }
+    inF.Close();
+  }
+
   private void Prn( string st )
   {
     helpTextOut.AppendText( st );
@@ -268,6 +281,27 @@ richTextOut.SetBounds( 1, top, this.ClientRectangle.Width -2,
       textBoxFind.Select( 0, st.Length );
       textBoxFind.Focus();
     }
+  }
+
+  private void buttonFind_Click(object sender, System.EventArgs e)
+  {
+    findSt = textBoxFind.Text;
+    this.SelectFound( this.FindMyText( findSt, helpTextOut.SelectionStart + helpTextOut.SelectionLength, -1 ) );
+  }
+
+  private void buttonFindUp_Click(object sender, System.EventArgs e)
+  {
+    findSt = textBoxFind.Text;
+    this.SelectFound( this.FindMyTextUp( findSt, 0, helpTextOut.SelectionStart ) );
+  }
+
+  //Mono's Find does not select what it finds; no match leaves the selection as it is.
+  private void SelectFound( int index )
+  {
+    if( index < 0 ) return;
+    helpTextOut.Select( index, findSt.Length );
+    helpTextOut.ScrollToCaret();
+    helpTextOut.Focus();
   }
 
   public int FindMyText(string searchText, int searchStart, int searchEnd)
