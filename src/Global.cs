@@ -686,7 +686,7 @@ namespace MyNamespace
 		{
 // Al input files are opened with this routine
 			string storDir, tDir;
-			string myDir = null;
+			string myDir = "";
 
 		// Don't WriteLn if quiet is requested
 			tDir = "";
@@ -956,16 +956,16 @@ namespace MyNamespace
 					{
 						WriteDLn(st);
 						WCurDir(logFile);
+					}
 
-						// Now write everything to log file (assumes this is in async mode)
-						// NOTE: Double lines for extra space for Run/Batch program descriptor
-						outL.WriteLine(title + ", " + version);
+					// Now write everything to log file (assumes this is in async mode)
+					// NOTE: Double lines for extra space for Run/Batch program descriptor
+					outL.WriteLine(title + ", " + version);
 
-						if(system != "")
-						{
-							outL.WriteLine("Run on: " + system);
-						}
-					} 
+					if(system != "")
+					{
+						outL.WriteLine("Run on: " + system);
+					}
 				}
 				else
 				{
