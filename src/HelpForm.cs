@@ -274,7 +274,7 @@ richTextOut.SetBounds( 1, top, this.ClientRectangle.Width -2,
     //KeyDown CTRL+F:
     if( e.KeyCode==Keys.F && e.Control )
     {
-      string st = helpTextOut.SelectedText;
+      string st = richTextOut.SelectedText;
       int i = st.IndexOf( "\n" );
       if( i>=0 ) st = st.Substring( 0, i );  //Shorten before first return.
       textBoxFind.Text = st;
@@ -286,22 +286,22 @@ richTextOut.SetBounds( 1, top, this.ClientRectangle.Width -2,
   private void buttonFind_Click(object sender, System.EventArgs e)
   {
     findSt = textBoxFind.Text;
-    this.SelectFound( this.FindMyText( findSt, helpTextOut.SelectionStart + helpTextOut.SelectionLength, -1 ) );
+    this.SelectFound( this.FindMyText( findSt, richTextOut.SelectionStart + richTextOut.SelectionLength, -1 ) );
   }
 
   private void buttonFindUp_Click(object sender, System.EventArgs e)
   {
     findSt = textBoxFind.Text;
-    this.SelectFound( this.FindMyTextUp( findSt, 0, helpTextOut.SelectionStart ) );
+    this.SelectFound( this.FindMyTextUp( findSt, 0, richTextOut.SelectionStart ) );
   }
 
   //Mono's Find does not select what it finds; no match leaves the selection as it is.
   private void SelectFound( int index )
   {
     if( index < 0 ) return;
-    helpTextOut.Select( index, findSt.Length );
-    helpTextOut.ScrollToCaret();
-    helpTextOut.Focus();
+    richTextOut.Select( index, findSt.Length );
+    richTextOut.ScrollToCaret();
+    richTextOut.Focus();
   }
 
   public int FindMyText(string searchText, int searchStart, int searchEnd)
