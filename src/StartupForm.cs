@@ -33,6 +33,8 @@ public class StartupForm : Form
   private static int startupTicks = 0;
   private static bool bTc;  //textBoxTestCase.Text is int [1,2].
   private static int defaultTestCase;
+  private Font boldFont = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold    );
+  private Font regularFont = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular );
   public static RunForm objRunForm;
 #endregion
 
@@ -283,8 +285,8 @@ public class StartupForm : Form
 
   private void SetFonts( )
   {
-    if( bTc ) textBoxTestCase.Font    = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold    );
-    else      textBoxTestCase.Font    = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular );
+    if( bTc ) textBoxTestCase.Font    = boldFont;
+    else      textBoxTestCase.Font    = regularFont;
 
     buttonRun.Enabled = bTc;
   }
