@@ -610,6 +610,7 @@ namespace MyNamespace
         string st;
         DateTimePicker d = new DateTimePicker();
         st = d.Value.ToString();
+        d.Dispose();
 
         Global.DoubleSpace();
         Global.WriteLn("Log file " + Global.logFile + " Closed " + st);
