@@ -58,7 +58,7 @@ namespace MyNamespace
 		public static string logFileB;
 		public static string myURL;
 
-		// Charcter variables/literals
+		// Character variables/literals
 
 		public static string	NewLine;		// NewLine string
 		public static string	DoubleNewLine;		// Double NewLine string
@@ -150,8 +150,7 @@ namespace MyNamespace
 			// AssemblyTitle attribute, because pName is split from the title.
 			GetAssemblyAttributes();
 			NewLine = System.Environment.NewLine;
-			string nLt = NewLine;
-			DoubleNewLine = nLt + nLt;
+			DoubleNewLine = NewLine + NewLine;
 			ContinuationNewLine = NewLine;
 
 			// Every parameterless construction resets these shared flags, including on instances
@@ -204,8 +203,7 @@ namespace MyNamespace
 		{
 			// Appends straight to runTextOut, not to outS and not to the log, using
 			// current-culture formatting, so 2.5 may appear as "2,5".
-			float tempF = x;
-			runTextOut.Text += tempF.ToString();
+			runTextOut.Text += x.ToString();
 		}
 
 		public static void Write(string message)
@@ -314,7 +312,7 @@ namespace MyNamespace
 		public static void WriteT(System.Windows.Forms.RichTextBox outB, System.IO.StreamWriter outF, string	st, int tot, int width)
 		// Writes string within tot to line width.
 		{
-			int rem, howFar;
+			int rem;
 			int len = 0;
 			string newLine;
 			// A positive width is used as given; for zero, the width is 80 columns when writing to
@@ -606,7 +604,7 @@ namespace MyNamespace
 			system = system + System.Environment.GetEnvironmentVariable("COMPUTERNAME");
 			system = system + " by ";
 			system = system + System.Environment.GetEnvironmentVariable("USERNAME");
-			if (String.IsNullOrEmpty(system) || system == "")
+			if (String.IsNullOrEmpty(system))
 			{
 				system = "<Computer system name not set>";
 			}
@@ -661,9 +659,8 @@ namespace MyNamespace
 					trademark = ((System.Reflection.AssemblyTrademarkAttribute)attrib).Trademark;
 				}
 			} // End of For(i) attributes
-			System.Version ver = new System.Version(System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString());
 
-		version = "C++ Forms Version " + ver.ToString();
+		version = "C++ Forms Version " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 		
 		// These four strings are the lines the About dialog shows under the product name.
 		name1 = product;
@@ -674,7 +671,7 @@ namespace MyNamespace
 		  
 		// The text before the first space, so a title of "Wsq Tool" gives "Wsq"; a title without
 		// spaces is used whole.
-		pName = title.Split(charSeparators)[0].ToString();
+		pName = title.Split(charSeparators)[0];
 
 		} // End of Global::GetAssemblyAttributes
 
@@ -684,14 +681,14 @@ namespace MyNamespace
 		/// </summary>
 		public static bool OpenRead(ref StreamReader inF, string fName, string dir)
 		{
-// Al input files are opened with this routine
+// All input files are opened with this routine
 			string storDir, tDir;
 			string myDir = "";
 
 		// Don't WriteLn if quiet is requested
 			tDir = "";
 			// Captured before any directory change so that it can be restored on every path.
-			storDir = System.Environment.CurrentDirectory.ToString();
+			storDir = System.Environment.CurrentDirectory;
 
 			if(!quiet)
 			{
@@ -784,7 +781,7 @@ namespace MyNamespace
 		public static void WCurDir(string fName)
 		{
 			string tempn;
-			tempn = (System.IO.Directory.GetCurrentDirectory()).ToString();
+			tempn = System.IO.Directory.GetCurrentDirectory();
 			// Appends a backslash unless one is present; a drive root such as "C:\" already ends
 			// with one.
 			if(tempn.Substring(tempn.Length-1) != "\\")
@@ -984,7 +981,7 @@ namespace MyNamespace
 		/// </summary>
 		public static bool ChkWrite(System.IO.StreamWriter outF, string fName, string st)
 		{
-		/* Now calls only OpenWrite. On return, st teslls why open failed
+		/* Now calls only OpenWrite. On return, st tells why open failed
 		If st == "" it was not caused by unusability
 		*/
 			if (!OpenWrite(outF, fName))
@@ -1020,7 +1017,7 @@ namespace MyNamespace
 		/// </summary>
 		public static bool ChkAppend(System.IO.StreamWriter outF, string fName)
 		{
-			/* Now calls only OpenWrite. On return, st teslls why open failed
+			/* Now calls only OpenAppend. On return, st tells why open failed
 		If st == "" it was not caused by unusability
 		*/
 			if (!OpenAppend(outF, fName))
