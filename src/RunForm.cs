@@ -356,8 +356,7 @@ namespace MyNamespace
 
 #if (D)
 
-        if ("" != null)
-          Global.homeDir = System.Environment.CurrentDirectory.ToString();
+        Global.homeDir = System.Environment.CurrentDirectory;
 #endif
 
         Global.outS = Global.runTextOut;
@@ -408,9 +407,8 @@ namespace MyNamespace
       if (Global.IsInt32(st)) 
       {
         it = Convert.ToInt32(st);
-        bool b = ( (it > 0) && (it <= 2) ) ? true : false;
 
-        if (b) 
+        if ((it > 0) && (it <= 2))
          Module1.Algo358F(it);  // <<<<<<<<<<<<<<< Main Calculation >>>>>>>>>>>>>>>
       }
 

@@ -240,7 +240,6 @@ public class StartupForm : Form
     n = st.Length;
     if( n>0 && st[n-1]==' ' )
     {
-      c = new char[1]{' '};
       st = st.TrimEnd( c );
       textBoxTestCase.Text = st;
       textBoxTestCase.SelectionStart = st.Length;
