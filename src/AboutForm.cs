@@ -10,7 +10,7 @@ using System.ComponentModel;
 namespace MyNamespace
 {
 	/// <summary>
-	/// Descvription of AboutForm.
+	/// Description of AboutForm.
 	/// </summary>
 	public class AboutForm : System.Windows.Forms.Form
 	{
@@ -126,7 +126,7 @@ namespace MyNamespace
 		#endregion
 		private void linkLabelAbout_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			// Determine which link was clicked within the LinkLabel.
+			// Mark the link as visited.
 			this.linkLabelAbout.LinkVisited = true;
 			
 			// Process.Start passes the URL to the shell, which opens it with the default handler.
