@@ -9,7 +9,7 @@ using System.Globalization;
 using System.Numerics;
 using MyNamespace;
 
-public unsafe static partial class Module1
+public static partial class Module1
 {
   ///<summary>
   ///Decomposes the m by n complex matrix a (m >= n) as a = u * s * Conj(Tran(v)): u is m by m
